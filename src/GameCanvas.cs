@@ -1,0 +1,174 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Persistent singleton canvas for the pause, confirm, recipe and client panels and the clock.
+/// </summary>
+public class GameCanvas : MonoBehaviour
+{
+    public static GameCanvas Instance
+    {
+        get;
+        private set;
+    }
+
+    [Header("Panels")]
+    [SerializeField]
+    private GameObject pausePanel;
+    [SerializeField]
+    private GameObject gamePanel;
+    [SerializeField]
+    private GameObject validatePanel;
+    [SerializeField]
+    private GameObject recipePanel;
+    [SerializeField]
+    private GameObject clientPanel;
+    [SerializeField]
+    public Text timeInGame;
+    [SerializeField]
+    private Text cashMoney;
+    [SerializeField]
+    private Text debug;
+    [SerializeField]
+    private Image debugImage;
+
+    bool pause;
+    bool isValidate;
+    bool isYes;
+    bool isNo;
+    bool receipeIsActive;
+    bool clientPanelIsActive;
+    bool invIsOpen;
+
+    void Awake()
+    {
+        // The first instance survives scene loads; any later copy destroys itself, so only one
+        // canvas exists.
+        if (Instance == null )
+        {
+            Instance = this;
+            DontDestroyOnLoad(gameObject);
+        }
+        else if(Instance != this)
+        {
+            Destroy(gameObject);
+        }
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        DrawTime();
+        CashMoney();
+    }
+
+    public void Pause()
+    {
+        // Each call toggles pause state; timeScale 0 freezes scaled time while world raycasts are
+        // disabled.
+        pause = !pause;
+        if(pause)
+        {
+            Time.timeScale = 0;
+            GameManager.Instance.DisableRaycast();
+            pausePanel.SetActive(pause);
+            gamePanel.SetActive(!pause);
+            // Only pausing hides the recipe panel; unpausing does not show it again, so it stays
+            // closed.
+            recipePanel.SetActive(!pause);
+        }
+        else
+        {
+            Time.timeScale = 1;
+            GameManager.Instance.EnableRaycastAtRelease();
+            pausePanel.SetActive(pause);
+            gamePanel.SetActive(!pause);
+        }
+    }
+
+    public void DrawTime()
+    {
+        // Uses unscaled time, so the clock keeps running during pause. For example 125 s gives "2
+        // : 05".
+        int minutes = (int)Time.unscaledTime / 60;
+        int seconds = (int)Time.unscaledTime % 60;
+        timeInGame.text = string.Format("{0:0} : {1:00} ", minutes, seconds);
+    }
+
+    public void LoadMenu()
+    {
+        Debug.Log("Load Menu");
+        // Each call toggles between the pause panel and the confirm panel.
+        isValidate = !isValidate;
+        if(isValidate)
+        {
+            pausePanel.SetActive(!isValidate);
+            validatePanel.SetActive(isValidate);
+        }
+        else
+        {
+            pausePanel.SetActive(!isValidate);
+            validatePanel.SetActive(isValidate);
+        }
+    }
+
+    public void Yes()
+    {
+        // Acts only on every other call, because the flag toggles and is never reset.
+        isYes = !isYes;
+        if(isYes)
+        {
+            pausePanel.SetActive(!isYes);
+            validatePanel.SetActive(!isYes);
+            gamePanel.SetActive(!isYes);
+            Debug.Log("YES");
+        }
+    }
+
+    public void No()
+    {
+        // Same toggle as Yes: only odd calls return from the confirm panel to the pause panel.
+        isNo = !isNo;
+        if(isNo)
+        {
+            validatePanel.SetActive(!isNo);
+            pausePanel.SetActive(isNo);
+        }
+    }
+
+    public void LoadKitchenGarden()
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadScene("Potager");
+    }
+
+    public void CheckInventory()
+    {
+        // Only flips the flag; no panel is shown or hidden.
+        invIsOpen = !invIsOpen;
+    }
+
+    public void CurrentReceipe()
+    {
+        receipeIsActive = !receipeIsActive;
+        if(receipeIsActive)
+        {
+            recipePanel.SetActive(true);
+        }
+        else
+        {
+            recipePanel.SetActive(false);
+        }
+    }
+
+    public void ClientPanel()
+    {
+        clientPanelIsActive = !clientPanelIsActive;
+        clientPanel.SetActive(clientPanelIsActive);
+    }
+    
+    public void CashMoney()
+    {
+        // The displayed amount is fixed at "$ 0" and rewritten every frame.
+        cashMoney.text = "$ 0";
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to ItemSlot.
+/// </summary>
+public class InventorySlot : ItemSlot
+{
+    
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Declares no members.
+/// </summary>
+public class ItemSlot : MonoBehaviour
+{
+}
