@@ -16,6 +16,7 @@ public static partial class Scenes
         Host.RegisterScene("Splash", Splash);
         Host.RegisterScene("LoadingMenu", LoadingMenu);
         Host.RegisterScene("Game", Game);
+        Host.RegisterScene("MiniGames", MiniGames);
     }
 
     static void Splash()
@@ -47,5 +48,22 @@ public static partial class Scenes
         Add<EventSystem>(Obj("EventSystem"));
         Add<MovePlayer>(player);
         Add<FollowCamera>(MainCamera(new Vector3(0, 14, -12), new Vector3(45, 0, 0), 8).gameObject);
+        var canvas = UI("Canvas", null).transform;
+        Stove(canvas);
+    }
+
+    /// <summary>The stove, its zone, and the recipe panel that Panel_reference hands it.</summary>
+    static void Stove(Transform canvas)
+    {
+        var stove = Box("Stove", null, new Vector3(8, 1, 8), new Vector3(2, 2, 2));
+        var target = Obj("StoveTarget", stove.transform, new Vector3(0, 0, -1.25f));
+        Add<Launch_recipe_minigames>(stove, "targetPosition", target.transform);
+        var zone = Box("StoveZone", stove.transform, new Vector3(0, 0, -1.1f), new Vector3(2, 1, 1.5f), true);
+        Add<TriggerPlayer>(zone);
+        var panel = UI("RecipePanel", canvas, 960, 540, false);
+        var text = Label("RecipeName", panel.transform, 960, 600);
+        var yes = Btn("Yes", panel.transform, 860, 450, null, "Yes");
+        var no = Btn("No", panel.transform, 1060, 450, null, "No");
+        Add<Panel_reference>(Obj("PanelReference"), "Panel", panel, "Text", text, "Button_yes", yes, "Button_no", no);
     }
 }

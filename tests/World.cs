@@ -31,6 +31,26 @@ public abstract class World : IDisposable
         Assert.Equal("Game", Host.ActiveSceneName);
     }
 
+    /// <summary>Starts the game, then hands MiniGamesManager these steps the way the stove does.</summary>
+    protected void PlaySteps(params (ActionType action, string name, int count)[] steps)
+    {
+        StartGame();
+        var holder = new GameObject();
+        holder.AddComponent<CurrentIngredientToCook>().SetCurrentIngredient(steps.Select(s => new CookingStep
+        {
+            action = s.action,
+            cookingIng = new System.Collections.Generic.List<CookingIngredient> { new CookingIngredient { name = s.name, count = s.count, fileIndex = 2 } }
+        }).ToList());
+        UnityEngine.Object.DontDestroyOnLoad(holder);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("MiniGames");
+        Host.RunFrames(2);
+    }
+
+    protected static bool Active(string name)
+    {
+        try { Find(name); return true; } catch (ArgumentException) { return false; }
+    }
+
     protected static GameObject Find(string name) { return Commands.Find(name); }
 
     protected static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
