@@ -39,6 +39,7 @@ public class SeparatEggManager : MonoBehaviour
         // Stretching the line to 3 on z sets the slide length checked in CheckSize.
         currentDotted.transform.localScale = new Vector3(currentDotted.transform.localScale.x, currentDotted.transform.localScale.y, 3);
         currentDotted.transform.Rotate(Vector3.up * 90);
+        InstantiateIngredients(DataBank.Instance.ingredientBank[Script_MiniGames.GetIngredient()[0].fileIndex]);
         // The left half, index 0, moves first.
         IsLeft = true;
     }
