@@ -48,12 +48,14 @@ public static partial class Scenes
         Add<NavMeshAgent>(player, "speed", 5f);
         Add<EventSystem>(Obj("EventSystem"));
         Add<MovePlayer>(player);
-        var playerInventory = Add<OldInventory>(player, "capacity", 6);
+        var playerInventory = Add<OldInventory>(player, "capacity", 9);
         Add<Wallet>(player, "money", 3);
         Add<FollowCamera>(MainCamera(new Vector3(0, 14, -12), new Vector3(45, 0, 0), 8).gameObject);
         var canvas = UI("Canvas", null).transform;
         Stove(canvas);
         Storage(canvas, playerInventory);
+        Hud();
+        Book(playerInventory);
     }
 
     /// <summary>A tappable station: a box, the point the player walks to, and a trigger zone in front.</summary>

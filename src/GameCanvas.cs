@@ -168,7 +168,8 @@ public class GameCanvas : MonoBehaviour
     
     public void CashMoney()
     {
-        // The displayed amount is fixed at "$ 0" and rewritten every frame.
-        cashMoney.text = "$ 0";
+        // Shows the player's wallet, rewritten every frame; a scene with no wallet keeps the last amount.
+        Wallet wallet = GameManager.Instance.Player ? GameManager.Instance.Player.GetComponent<Wallet>() : null;
+        if (wallet) cashMoney.text = "$ " + wallet.GetMoney();
     }
 }

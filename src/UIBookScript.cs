@@ -93,7 +93,7 @@ public class UIBookScript  : MonoBehaviour
 
     void Update()
     {
-       
+        if (choosenRecipe >= 0) ChangeBookRecipe(recipes[choosenRecipe]);
     }
 
     /// <summary>
@@ -114,7 +114,7 @@ public class UIBookScript  : MonoBehaviour
     }
 
     /// <summary>
-    /// These only record the index; no display is updated.
+    /// These record the index; Update shows the chosen recipe.
     /// </summary>
     public void LoadSaladeTomate()
     {

@@ -24,7 +24,7 @@ public class InventoryRuleTests : World
         inventory[9] = Item("egg");
         Assert.Equal("Empty", inventory.GetItem(1).name);
         Assert.Equal("Empty", inventory.GetItem(9).name);
-        for (int i = 0; i < 4; i++) Assert.True(inventory.AddItem("egg"));
+        for (int i = 0; i < 7; i++) Assert.True(inventory.AddItem("egg"));
         Assert.False(inventory.AddItem("egg"));
     }
 

@@ -91,7 +91,7 @@ public class StorageTests : World
     {
         Open("Shop");
         Assert.False(Get<Button>("UpLeft").interactable);
-        Assert.False(Get<Button>("DownRight").interactable);
+        Assert.True(Get<Button>("DownRight").interactable);
         Host.Click(Find("DownLeft"));
         Assert.Equal(3, Slot("StockGrid", 1).GetComponent<OldItemSlot>().GetInfo().index);
         Assert.Equal("emptyFridgeIcon", Sprite("StockGrid", 1));

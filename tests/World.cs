@@ -17,6 +17,7 @@ public abstract class World : IDisposable
         Host.Echo = false;
         Host.PrefsFolder = prefs;
         Stats.SetLanguages(Languages.French);
+        typeof(Stats).GetField("date", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new Date(1, Season.Spring));
         Scenes.Register();
     }
 
