@@ -18,6 +18,8 @@ public static partial class Scenes
         Host.RegisterScene("LoadingMenu", LoadingMenu);
         Host.RegisterScene("Game", Game);
         Host.RegisterScene("MiniGames", MiniGames);
+        Host.RegisterScene("Potager", Potager);
+        CropPrefabs();
     }
 
     static void Splash()

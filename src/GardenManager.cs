@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Singleton kept across scene loads; a duplicate instance destroys itself in Awake.
+/// Singleton kept across scene loads; the manager of a garden loaded again replaces it in Awake.
 /// </summary>
 public class GardenManager : MonoBehaviour
 {
@@ -20,7 +20,11 @@ public class GardenManager : MonoBehaviour
         }
         else if (Instance != this)
         {
-            Destroy(gameObject);
+            // A garden loaded again brings its own canvas and plots, so its manager takes over from
+            // the one kept since the last visit.
+            Destroy(Instance.gameObject);
+            Instance = this;
+            DontDestroyOnLoad(gameObject);
         }
     }
 

@@ -63,6 +63,8 @@ public class GridSeed : MonoBehaviour
         // The seed is identified by its sprite name. Plant later loads a Resources prefab with
         // that name, so sprite names and prefab names must match.
         ingredientName = EventSystem.current.currentSelectedGameObject.GetComponentInChildren<Image>().sprite.name;
+        // Handed on to the garden canvas, whose seed the plots plant.
+        FindObjectOfType<GardenCanvas>().SetIngrName(ingredientName);
     }
 
     public string GetIngrName()
