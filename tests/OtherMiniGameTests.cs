@@ -4,8 +4,6 @@ using Xunit;
 
 public class OtherMiniGameTests : World
 {
-    static int Count(string prefix) { return Host.Roots.Count(r => r.name.StartsWith(prefix)); }
-
     [Fact]
     public void MixColdWinsByStirringWithNoBurnGauge()
     {

@@ -9,10 +9,19 @@ public class StartTests : World
         Host.LoadFirstScene(Scenes.First);
         Host.RunFrames(2);
         Assert.Equal("LoadingMenu", Host.ActiveSceneName);
-        Assert.NotEqual(0, Find("Spinner").transform.rotation.z);
+        var spinner = Find("Spinner").transform;
+        var turned = spinner.rotation.z;
+        Assert.NotEqual(0, turned);
         Host.RunFrame();
+        Assert.NotEqual(turned, spinner.rotation.z);
+        while (!DataBank.Instance.isIngregientLoadingFinish || !DataBank.Instance.isRecipeLoadingFinish)
+        {
+            Assert.Equal("LoadingMenu", Host.ActiveSceneName);
+            Host.RunFrame();
+        }
+        Assert.True(Host.FrameCount > 10);
+        Host.RunFrames(2);
         Assert.Equal("Game", Host.ActiveSceneName);
-        Assert.True(DataBank.Instance.isIngregientLoadingFinish && DataBank.Instance.isRecipeLoadingFinish);
         Assert.Equal(10, DataBank.Instance.ingredientBank.Count);
         Assert.Equal(10, DataBank.Instance.ingredientSprites.Count);
         Assert.Single(DataBank.Instance.recipeSprites);

@@ -47,6 +47,8 @@ public abstract class World : IDisposable
         Host.RunFrames(2);
     }
 
+    protected static int Count(string prefix) { return Host.Roots.Count(r => r.name.StartsWith(prefix)); }
+
     protected static bool Active(string name)
     {
         try { Find(name); return true; } catch (ArgumentException) { return false; }

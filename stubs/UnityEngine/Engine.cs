@@ -89,8 +89,10 @@ namespace UnityEngine
 
     public class WWW
     {
+        // The file is read at once; the download reports done from the next frame on.
+        readonly int frame = Host.FrameCount;
         public WWW(string url) { texture = Texture2D.FromPng(File.ReadAllBytes(url)); }
-        public bool isDone { get { return true; } }
+        public bool isDone { get { return Host.FrameCount > frame; } }
         public Texture2D texture { get; }
     }
 
