@@ -86,5 +86,6 @@ public class MiniGameTests : World
         Assert.True(Active("DrainWin"));
         Host.RunSeconds(4);
         Assert.Equal("Game", Host.ActiveSceneName);
+        Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
     }
 }

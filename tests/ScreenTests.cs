@@ -63,6 +63,9 @@ public class ScreenTests : World
         Host.Click(Find("OpenBook"));
         Assert.True(Active("RecipeTab"));
         Assert.False(Active("MapTab"));
+        Host.Click(Find("LoadPotager"));
+        Host.RunFrames(2);
+        Assert.Equal("Potager", Host.ActiveSceneName);
     }
 
     [Fact]
