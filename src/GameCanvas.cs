@@ -145,6 +145,7 @@ public class GameCanvas : MonoBehaviour
     {
         // Only flips the flag; no panel is shown or hidden.
         invIsOpen = !invIsOpen;
+        GameManager.Instance.EnableRaycastAtRelease();
     }
 
     public void CurrentReceipe()
@@ -158,12 +159,14 @@ public class GameCanvas : MonoBehaviour
         {
             recipePanel.SetActive(false);
         }
+        GameManager.Instance.EnableRaycastAtRelease();
     }
 
     public void ClientPanel()
     {
         clientPanelIsActive = !clientPanelIsActive;
         clientPanel.SetActive(clientPanelIsActive);
+        GameManager.Instance.EnableRaycastAtRelease();
     }
     
     public void CashMoney()

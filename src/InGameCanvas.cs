@@ -15,6 +15,7 @@ public class InGameCanvas : MonoBehaviour
 
     public void DisplayBook(bool display)
     {
+        StopAllCoroutines();
         if (display)
         {
             background.gameObject.SetActive(true);
@@ -48,5 +49,6 @@ public class InGameCanvas : MonoBehaviour
     public void AddDay()
     {
         Stats.AddDay();
+        GameManager.Instance.EnableRaycastAtRelease();
     }
 }

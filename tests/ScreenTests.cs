@@ -38,6 +38,9 @@ public class ScreenTests : World
         Host.Click(Find("RecipeButton"));
         Host.Click(Find("ClientButton"));
         Assert.False(Active("CurrentRecipePanel") || Active("ClientPanel"));
+        Commands.Tap(Find("Floor"));
+        Host.RunSeconds(3);
+        Assert.NotEqual(0, Find("Player").transform.position.x);
     }
 
     [Fact]
@@ -63,6 +66,10 @@ public class ScreenTests : World
         Host.Click(Find("OpenBook"));
         Assert.True(Active("RecipeTab"));
         Assert.False(Active("MapTab"));
+        Host.Click(Find("CloseBook"));
+        Host.RunSeconds(2);
+        Assert.False(Active("Book"));
+        Host.Click(Find("OpenBook"));
         Host.Click(Find("LoadPotager"));
         Host.RunFrames(2);
         Assert.Equal("Potager", Host.ActiveSceneName);
