@@ -122,6 +122,8 @@ public class OldTransfertMenu : MonoBehaviour, IPointerDownHandler, IPointerUpHa
                     g.transform.GetChild(0).gameObject.SetActive(false);
                 }
             }
+
+            botLeftBtn.interactable = true;
         }
         #endregion
 
@@ -159,11 +161,15 @@ public class OldTransfertMenu : MonoBehaviour, IPointerDownHandler, IPointerUpHa
                     g.transform.GetChild(0).gameObject.SetActive(false);
                 }
             }
+
+            botRightBtn.interactable = true;
         }
         #endregion
 
         topLeftBtn.interactable = false;
         topRightBtn.interactable = false;
+        currentLineLeft = 0;
+        currentLineRight = 0;
 
         RefreshSlots();
     }

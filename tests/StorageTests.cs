@@ -100,6 +100,15 @@ public class StorageTests : World
         Host.Click(Find("UpLeft"));
         Assert.Equal("tomato", Sprite("StockGrid", 1));
         Assert.False(Get<Button>("UpLeft").interactable);
+
+        Host.Click(Find("DownLeft"));
+        Host.Click(Find("DownRight"));
+        Host.Click(Find("Close"));
+        Commands.Tap(Find("Fridge"));
+        Host.RunSeconds(4);
+        Assert.Equal(6, Find("StockGrid").transform.childCount);
+        Assert.Equal(0, Slot("PlayerGrid", 1).GetComponent<OldItemSlot>().GetInfo().index);
+        Assert.True(Get<Button>("DownRight").interactable);
     }
 
     [Fact]
