@@ -31,5 +31,7 @@ public static class Program
                 Console.WriteLine("? " + e.Message);
             }
         }
+        // Unity writes PlayerPrefs to disk when the application quits.
+        PlayerPrefs.Save();
     }
 }

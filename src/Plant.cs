@@ -30,8 +30,8 @@ public class Plant : MonoBehaviour
 
     private void Awake()
     {
-        // Every day change adds a day to every plot in every state, including empty ones;
-        // ResetPlant sets the count back to 0.
+        // Every day change adds a day to every plot; sowing (Plantation) and ResetPlant set the
+        // count back to 0.
         Stats.OnDayChange += () => { growthDays++; };
     }
 
@@ -93,6 +93,7 @@ public class Plant : MonoBehaviour
             if (ingredientName != "empty")
             {
                 prefab = Instantiate(Resources.Load<GameObject>(ingredientName), prefabPos);
+                growthDays = 0;
                 isSelected = false;
             }
             else

@@ -71,12 +71,14 @@ public class GardenTests : World
     {
         StartGame();
         EnterGarden();
+        for (int i = 0; i < 3; i++) { Host.Key(KeyCode.Space); Host.RunFrame(); }
         PlantSeed(1, "SeedSlot0");
+        Assert.Equal("Water", Plot(1).GetCurrentState());
         Visit(1);
         Assert.True(Logged("After Water :Water"));
         Host.Click(Find("CloseSeeds"));
         for (int i = 0; i < 3; i++) { Host.Key(KeyCode.Space); Host.RunFrame(); }
-        Assert.Equal("04/15", Get<UnityEngine.UI.Text>("GardenCanvas/Date").text);
+        Assert.Equal("07/15", Get<UnityEngine.UI.Text>("GardenCanvas/Date").text);
         Assert.Equal("PickUp", Plot(1).GetCurrentState());
         Visit(1);
         Assert.Equal("tomato", Get<OldInventory>("Player")[0].name);
