@@ -96,7 +96,7 @@ public static partial class Scenes
         Add<MixManager>(game, "Script_MiniGames", manager, "Board", pot, "Spoon", spoon, "isHotMix", hot,
             "prefab_Dotted", Prefab("MixDotted", Vector3.one, "Dotted"), "prefab_Soup", Prefab("Soup", new Vector3(0.5f, 0.5f, 0.1f), null, false),
             "timeToValidate", 10f, "timeToBurn", 10f, "capacityBurn", Gauge("BurnGauge", game.transform, 4),
-            "capacityTime", Gauge("TimeGauge", game.transform, 5), "Fire_Image", Picture(hot ? "MixHotFire" : "MixColdFire", canvas, 960, 200, Blank("fire")).gameObject,
+            "capacityTime", Gauge("TimeGauge", game.transform, 5), "Fire_Image", Picture(hot ? "MixHotFire" : "MixColdFire", game.transform, 960, 200, Blank("fire")).gameObject,
             "textLose", Result(canvas, hot ? "MixHotLose" : "MixColdLose", "Burnt!"), "textWin", Result(canvas, hot ? "MixHotWin" : "MixColdWin", "Well mixed!"));
     }
 
