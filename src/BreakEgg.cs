@@ -61,6 +61,8 @@ public class BreakEgg : MonoBehaviour
 
     private void Win()
     {
+        // The last egg is cracked; later taps on the plate no longer count.
+        InputManager.Instance.onTouchStart -= BreakEggs;
         StartCoroutine(PrintResult(TextWin));
     }
     // Update is called once per frame

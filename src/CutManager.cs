@@ -58,9 +58,8 @@ public class CutManager : MonoBehaviour
         InputManager.Instance.onTouchMoved += CheckSlide;
         InputManager.Instance.onTouchEnd += CheckSize;
         // This fills posToCut and sliceMode, which the lines below index at 0.
-        InstantiateIngredients(Script_MiniGames.GetIngredient()[0]);
+        InstantiateIngredients(Script_MiniGames.GetIngredient()[index]);
         nbofSlice = 0;
-        index = 0;
         currentDotted = Instantiate(prefab_dotted, posToCut[0], Quaternion.identity);
         // Z scale 3 lengthens the guide; the renderer is hidden so only the UI panel shows it.
         currentDotted.transform.localScale=new Vector3(currentDotted.transform.localScale.x, currentDotted.transform.localScale.y,3);
@@ -98,6 +97,11 @@ public class CutManager : MonoBehaviour
             case "Orange":
                 currentIngredient = Instantiate(prefab_orange, board.transform.position + Vector3.up, prefab_orange.transform.rotation);
                 FindPosTocut(currentIngredient.transform.position, OrangeData.Size, OrangeData.NbSlices,typeOfIngredient,true);
+                slices_realtime = false;
+                break;
+            case "Tomato":
+                currentIngredient = Instantiate(prefab_tomato, board.transform.position + Vector3.up, prefab_tomato.transform.rotation);
+                FindPosTocut(currentIngredient.transform.position, TomatoData.Size, TomatoData.NbSlices,typeOfIngredient,true);
                 slices_realtime = false;
                 break;
             default:
@@ -141,6 +145,9 @@ public class CutManager : MonoBehaviour
             case "Orange":
                 sliceMode.AddRange(OrangeData.Slice_Mode());
                 break;
+            case "Tomato":
+                sliceMode.AddRange(TomatoData.Slice_Mode());
+                break;
             default:
                 break;
         }
@@ -166,7 +173,10 @@ public class CutManager : MonoBehaviour
         // the input handlers so they are not doubled.
         index++;
         if (Script_MiniGames.GetIngredient().Count <= index)
+        {
+            index = 0;
             Script_MiniGames.Running = false;
+        }
         else
         {
             OnDisable();

@@ -37,6 +37,7 @@ public class DrainManager : MonoBehaviour
     {
         // Each start resets the pot to -90° on X.
         Cooking_Pot.transform.rotation=Quaternion.Euler(-90, 0, 0);
+        currentRotation = 0;
         InputManager.Instance.onTouchEnd += CheckSize;
         InputManager.Instance.onTouchMoved += CheckSlide;
         isRunning = true;
@@ -50,12 +51,13 @@ public class DrainManager : MonoBehaviour
 
     private void CheckSize()
     {
-        // size is not reset after a swipe, so later releases can reuse an earlier long swipe.
         if (size >= minSizeSlide && currentRotation > Goal && InputManager.Instance.Slide==SlideDirection.Vertical)
         {
             currentRotation -= .1f;
             Sprite_Soupe.transform.position -= Vector3.right * 0.1f;
         }
+        // Cleared after every release so the next swipe is measured on its own.
+        size = 0;
     }
 
     private IEnumerator PrintResult(GameObject result)

@@ -103,6 +103,7 @@ public class FilletFishManager : MonoBehaviour
         Vector3 position = currentIngredient[0].transform.position;
         Destroy(currentDotted);
         for(int i = 0; i < currentIngredient.Count; i++) Destroy(currentIngredient[i]);
+        currentIngredient.Clear();
 
         StartCoroutine(PrintResult(TextFinish));
     }

@@ -70,6 +70,8 @@ public class MixManager : MonoBehaviour
 
         InputManager.Instance.onTouchMoved  += CheckValidity;
         InputManager.Instance.onTouchEnd    += CheckTime;
+        // The last win or loss hid the spoon.
+        Spoon.SetActive(true);
 
         if(!isHotMix)
         {
@@ -114,7 +116,7 @@ public class MixManager : MonoBehaviour
                     // The two adds give 11 steps of recovery per frame, each only while it stays
                     // within the starting value timeToBurn/2.5.
                     if(delayToBurn + delta_time_burn <= (timeToBurn/2.5f )) delayToBurn += delta_time_burn;
-                    if (delayToBurn + delta_time_burn <= (timeToBurn/2.5f))  delayToBurn += delta_time_burn*10;
+                    if (delayToBurn + delta_time_burn*10 <= (timeToBurn/2.5f))  delayToBurn += delta_time_burn*10;
 
                     if (isHotMix==true)
                     {

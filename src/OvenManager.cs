@@ -135,6 +135,9 @@ public class OvenManager : MonoBehaviour
     {
         isRunning = false;
         Coocked = false;
+        StopCoroutine(cor);
+        textCook.SetActive(false);
+        Destroy(CurrentCooked);
         StartCoroutine(PrintResult(textLose, false));
     }
 

@@ -201,6 +201,10 @@ public class PanManager : MonoBehaviour
     {
         isRunning = false;
         Coocked = false;
+        // Stops whichever prompt is blinking, the flip or the serve one.
+        StopCoroutine(cor);
+        textReturnMeat.SetActive(false);
+        textCook.SetActive(false);
         for (int i = 0; i < CurrentCooked.Count; i++)
         {
             Destroy(CurrentCooked[i]);

@@ -39,9 +39,6 @@ public class PeelManager : MonoBehaviour
         CreateIngredient();
         InputManager.Instance.onTouchMoved += CheckMovement;
         GameManager.Instance.EnableRaycastAtRelease();
-        // index is reset after CreateIngredient, which therefore always builds from the first
-        // entry.
-        index = 0;
     }
 
     #endregion
@@ -62,7 +59,11 @@ public class PeelManager : MonoBehaviour
         // finished.
         index++;
         if (Script_MiniGames.GetIngredient().Count <= index)
+        {
+            // The next step starts again from its first ingredient.
+            index = 0;
             Script_MiniGames.Running = false;
+        }
         else
         {
             // Calling these by hand resubscribes the touch handler and rebuilds the ingredient.
@@ -95,6 +96,8 @@ public class PeelManager : MonoBehaviour
         if (target != null)
         {
             index = pieceOfIngredient.IndexOf(target);
+            // A piece already torn off is still flying until DeleteSkin destroys it.
+            if (index < 0) return;
         }
         // LastSkin is computed before RemoveAt, so a count of 1 means this is the final piece.
         StartCoroutine(DeleteSkin(pieceOfIngredient[index], pieceOfIngredient.Count == 1));

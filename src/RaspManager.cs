@@ -52,7 +52,11 @@ public class RaspManager : MonoBehaviour
         yield return new WaitForSeconds(1);
         index++;
         if (Script_MiniGames.GetIngredient().Count <= index)
+        {
+            // The next step starts again from its first ingredient.
+            index = 0;
             Script_MiniGames.Running = false;
+        }
         else
         {
             OnDisable();
@@ -65,9 +69,6 @@ public class RaspManager : MonoBehaviour
     void OnEnable()
     {
         CreateIngredient();
-        // index is reset after CreateIngredient, which therefore always builds from the first
-        // entry.
-        index = 0;
         InputManager.Instance.onTouchMoved += CheckIngredient;
         // Raycasts every frame so the ingredient can follow the finger while it moves.
         GameManager.Instance.EnableRaycastNow();
@@ -85,9 +86,9 @@ public class RaspManager : MonoBehaviour
     void CheckIngredient()
     {
         var Point = InputManager.Instance.Hit.point;
-        currentIngredient.transform.position = new Vector3(Point.x, Point.y - rasp_coef, Point.z) + Vector3.up;
         if (currentIngredient && InputManager.Instance.RayTouch)
         {
+            currentIngredient.transform.position = new Vector3(Point.x, Point.y - rasp_coef, Point.z) + Vector3.up;
             if (InputManager.Instance.Hit.collider.gameObject.tag == "Dotted")
             {
                 // Grating only happens when the touch point has moved since the last frame.
@@ -109,14 +110,15 @@ public class RaspManager : MonoBehaviour
         {
             Destroy(currentIngredient);
         }
+        // Each ingredient starts ungrated.
+        rasp_coef = 0f;
 
         switch (Script_MiniGames.GetIngredient()[index].name)
         {
             case "Carrots":
                 currentIngredient = Instantiate(prefab_Carrot, rasp.transform.position + Vector3.up * 1.3f, Quaternion.Euler(-30, 0, 30));
-                // mult_rasp is multiplied again on each creation, so it shrinks further with every
-                // ingredient.
-                mult_rasp = mult_rasp * currentIngredient.transform.localScale.x;
+                // The base rate is scaled anew for each ingredient.
+                mult_rasp = 0.0025f * currentIngredient.transform.localScale.x;
                 currentIngredient.transform.Rotate(Vector3.back * 90);
                 break;
             default:

@@ -88,6 +88,7 @@ public class SeparatEggManager : MonoBehaviour
         Destroy(currentDotted);
         Destroy(currentIngredient[0]);
         Destroy(currentIngredient[1]);
+        currentIngredient.Clear();
         StartCoroutine(PrintResult(TextFinish));
     }
 

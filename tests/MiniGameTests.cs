@@ -44,21 +44,27 @@ public class MiniGameTests : World
         PlaySteps((ActionType.PanCook, "steak", 1), (ActionType.MixHot, "Carrots_rondelles", 1));
         Host.RunSeconds(7.2f);
         Assert.True(Active("PanLose"));
+        Assert.False(Active("PanFlip"));
         Assert.True(Active("PanC"));
         Host.RunSeconds(4);
         Assert.False(Active("PanC"));
         Assert.True(Active("MixHot"));
+        Assert.False(Active("PanFlip"));
     }
 
     [Fact]
-    public void MixHotWinsOnlyAfterEnoughStirringOnTheRing()
+    public void MixHotWinsOnlyAfterEnoughStirringOnTheRingEachTime()
     {
-        PlaySteps((ActionType.MixHot, "Carrots_rondelles", 9));
-        Commands.Rub(Find("Ring"), 2);
-        Assert.False(Active("MixHotWin"));
-        Commands.Rub(Find("Ring"), 2.2f);
-        Assert.True(Active("MixHotWin"));
-        Assert.False(Active("Spoon"));
+        PlaySteps((ActionType.MixHot, "Carrots_rondelles", 9), (ActionType.MixHot, "Carrots_rondelles", 9));
+        for (int round = 0; round < 2; round++)
+        {
+            Commands.Rub(Find("Ring"), 2);
+            Assert.False(Active("MixHotWin"));
+            Commands.Rub(Find("Ring"), 2.2f);
+            Assert.True(Active("MixHotWin"));
+            Assert.False(Active("Spoon"));
+            Host.RunSeconds(4.2f);
+        }
     }
 
     [Fact]
@@ -72,16 +78,26 @@ public class MiniGameTests : World
     }
 
     [Fact]
-    public void DrainTipsThePotOneStepPerLongVerticalSwipeThenWinsAndGameReturns()
+    public void DrainTipsThePotOneStepPerLongVerticalSwipeThenWinsEachTimeAndGameReturns()
     {
-        PlaySteps((ActionType.Drain, "Carrots_rondelles", 9));
+        PlaySteps((ActionType.Drain, "Carrots_rondelles", 9), (ActionType.Drain, "Carrots_rondelles", 9));
         var pot = Find("CookingPot").transform;
         Commands.Drag(pot.gameObject, 300, 0);
         Commands.Drag(pot.gameObject, 0, -100);
         Host.RunSeconds(1);
         Assert.Equal(0, pot.rotation.y, 3);
-        for (int i = 0; i < 5; i++) { Commands.Drag(pot.gameObject, 0, -300); Host.RunSeconds(1); }
+        Commands.Drag(pot.gameObject, 0, -300);
+        for (int i = 0; i < 4; i++) Commands.Tap(pot.gameObject);
+        Host.RunSeconds(1.5f);
+        Assert.True(pot.rotation.y > -0.2f);
+        for (int i = 0; i < 4; i++) { Commands.Drag(pot.gameObject, 0, -300); Host.RunSeconds(1); }
         Assert.True(pot.rotation.y <= -0.5f);
+        Host.RunSeconds(0.2f);
+        Assert.True(Active("DrainWin"));
+        Host.RunSeconds(4.2f);
+        Host.RunSeconds(3);
+        Assert.False(Active("DrainWin"));
+        for (int i = 0; i < 5; i++) { Commands.Drag(pot.gameObject, 0, -300); Host.RunSeconds(1); }
         Host.RunSeconds(0.2f);
         Assert.True(Active("DrainWin"));
         Host.RunSeconds(4);

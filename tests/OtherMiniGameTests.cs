@@ -17,22 +17,28 @@ public class OtherMiniGameTests : World
     }
 
     [Fact]
-    public void RaspCarrotFollowsTheFingerAndWearsDownOnTheGrater()
+    public void RaspCarrotFollowsTheFingerAndWearsDownOnTheGraterEachCarrotInTurn()
     {
-        PlaySteps((ActionType.Rasp, "Carrots", 1));
-        var carrot = Find("RaspCarrot(Clone)").transform;
-        Commands.Rub(Find("Grater"), 1);
-        float worn = carrot.position.y;
-        Assert.True(worn < Find("Grater").transform.position.y + 1.3f);
-        Commands.Rub(Find("Grater"), 2.6f);
-        Assert.True(Active("RaspWin"));
-        Assert.False(carrot.gameObject);
+        PlaySteps((ActionType.Rasp, "Carrots,Carrots", 1));
+        for (int carrotNumber = 0; carrotNumber < 2; carrotNumber++)
+        {
+            var carrot = Find("RaspCarrot(Clone)").transform;
+            Commands.Rub(Find("Grater"), 1);
+            float worn = carrot.position.y;
+            Assert.True(worn < Find("Grater").transform.position.y + 1.3f);
+            Assert.False(Active("RaspWin"));
+            Commands.Rub(Find("Grater"), 2.6f);
+            Assert.True(Active("RaspWin"));
+            Assert.False(carrot.gameObject);
+            Host.RunSeconds(4.2f);
+        }
+        Assert.False(Active("Rasp"));
     }
 
     [Fact]
-    public void PeelTearsOneSkinAtATimeThenWins()
+    public void PeelTearsOneSkinAtATimeThenWinsThenPeelsTheNextOnion()
     {
-        PlaySteps((ActionType.Peel, "Oignon", 1));
+        PlaySteps((ActionType.Peel, "Oignon,Oignon", 1));
         var onion = Find("PeelOnion(Clone)");
         Commands.Rub(onion, 0.25f);
         Host.RunSeconds(0.6f);
@@ -43,6 +49,17 @@ public class OtherMiniGameTests : World
         Commands.Rub(onion, 0.5f);
         Host.RunSeconds(0.6f);
         Assert.True(Active("PeelWin"));
+        Host.RunSeconds(4.2f);
+        // Peeling faster, the finger is still on Skin3 for the next peel after it flies off.
+        Host.SetField(Find("Peel").GetComponent<PeelManager>(), "DelayBeetweenPeel", 0.02f);
+        Commands.Rub(Find("Skin3"), 0.07f);
+        Assert.Equal(4, Find("PeelOnion(Clone)").transform.childCount);
+        Commands.Rub(Find("PeelOnion(Clone)"), 0.2f);
+        Host.RunSeconds(0.6f);
+        Assert.True(Active("PeelWin"));
+        Host.RunSeconds(4.2f);
+        Assert.False(Active("Peel"));
+        Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
     }
 
     [Fact]
@@ -59,7 +76,11 @@ public class OtherMiniGameTests : World
         Assert.True(Active("OvenOnion(Clone)"));
         Host.RunSeconds(4 + 2.5f);
         Assert.True(Active("OvenLose"));
-        Host.RunSeconds(4);
+        Assert.False(Active("OvenCook"));
+        Assert.False(Active("OvenOnion(Clone)"));
+        Host.RunSeconds(2.5f);
+        Assert.False(Logged("This ingredient is not implemented to OvenCooked"));
+        Host.RunSeconds(2);
         Assert.True(Logged("This ingredient is not implemented to OvenCooked"));
         Assert.True(Active("OvenWin"));
     }
@@ -79,50 +100,65 @@ public class OtherMiniGameTests : World
     }
 
     [Fact]
-    public void FilletFishTakesFourHorizontalSwipesThenFinishes()
+    public void FilletFishTakesFourHorizontalSwipesThenFinishesEachTime()
     {
-        PlaySteps((ActionType.FilletFish, "Bass", 1));
-        var top = Find("Bass(Clone)");
-        Commands.Drag(Find("FishDotted(Clone)"), 0, 90);
-        Host.RunSeconds(0.5f);
-        Assert.Equal(0, top.transform.rotation.y, 3);
-        Commands.Drag(Find("FishDotted(Clone)"), 90, 0);
-        Host.RunSeconds(2);
-        Assert.Equal(1, System.Math.Abs(top.transform.rotation.y), 2);
-        Commands.Drag(Find("FishDotted(Clone)"), 90, 0);
-        Host.RunSeconds(3.5f);
-        Assert.False(top.activeSelf);
-        Commands.Drag(Find("FishDotted(Clone)"), 90, 0);
-        Host.RunSeconds(2);
-        Commands.Drag(Find("FishDotted(Clone)"), 90, 0);
-        Assert.True(Active("FishFinish"));
+        PlaySteps((ActionType.FilletFish, "Bass", 1), (ActionType.FilletFish, "Bass", 1));
+        for (int round = 0; round < 2; round++)
+        {
+            var top = Find("Bass(Clone)");
+            Commands.Drag(Find("FishDotted(Clone)"), 0, 90);
+            Host.RunSeconds(0.5f);
+            Assert.Equal(0, top.transform.rotation.y, 3);
+            Commands.Drag(Find("FishDotted(Clone)"), 90, 0);
+            Host.RunSeconds(2);
+            Assert.Equal(1, System.Math.Abs(top.transform.rotation.y), 2);
+            Commands.Drag(Find("FishDotted(Clone)"), 90, 0);
+            Host.RunSeconds(3.5f);
+            Assert.False(top.activeSelf);
+            Commands.Drag(Find("FishDotted(Clone)"), 90, 0);
+            Host.RunSeconds(2);
+            Commands.Drag(Find("FishDotted(Clone)"), 90, 0);
+            Assert.True(Active("FishFinish"));
+            Host.RunSeconds(4.2f);
+        }
     }
 
     [Fact]
-    public void SeparateEggSwapsTheHalvesFourTimesThenFinishes()
+    public void SeparateEggSwapsTheHalvesFourTimesThenFinishesEachTime()
     {
-        PlaySteps((ActionType.SeparateEgg, "Egg", 1));
-        Assert.Equal(2, Count("EggHalf(Clone)"));
-        for (int i = 0; i < 4; i++)
+        PlaySteps((ActionType.SeparateEgg, "Egg", 1), (ActionType.SeparateEgg, "Egg", 1));
+        for (int round = 0; round < 2; round++)
         {
-            Assert.False(Active("EggFinish"));
-            Commands.Drag(Find("EggDotted(Clone)"), 90, 0);
-            Host.RunSeconds(2);
+            Assert.Equal(2, Count("EggHalf(Clone)"));
+            for (int i = 0; i < 4; i++)
+            {
+                Assert.False(Active("EggFinish"));
+                Commands.Drag(Find("EggDotted(Clone)"), 90, 0);
+                Host.RunSeconds(2);
+            }
+            Assert.True(Active("EggFinish"));
+            Assert.Equal(0, Count("EggHalf(Clone)"));
+            Host.RunSeconds(4.2f);
         }
-        Assert.True(Active("EggFinish"));
-        Host.RunSeconds(4);
         Assert.False(Active("SeparateEgg"));
     }
 
     [Fact]
-    public void CutOrangeTakesTwoDiagonalSwipesThenLaysFourQuarters()
+    public void CutTomatoThenOrangeEachLayFourQuartersThenTheGameEnds()
     {
-        PlaySteps((ActionType.Cut, "Orange", 1));
+        PlaySteps((ActionType.Cut, "Tomato,Orange", 1));
+        Commands.Drag(Find("Dotted(Clone)"), 0, 90);
+        Commands.Drag(Find("Dotted(Clone)"), 90, 0);
+        Assert.Equal(4, Count("OrangeQuarter"));
+        Host.RunSeconds(4.2f);
+        Assert.True(Active("Orange(Clone)"));
         Commands.Drag(Find("Dotted(Clone)"), 70, -70);
         Assert.Equal(0, Count("OrangeQuarter"));
         Commands.Drag(Find("Dotted(Clone)"), 70, 70);
         Commands.Drag(Find("Dotted(Clone)"), 70, -70);
         Assert.Equal(4, Count("OrangeQuarter"));
         Assert.True(Active("CutFinish"));
+        Host.RunSeconds(4.2f);
+        Assert.False(Active("Cut"));
     }
 }

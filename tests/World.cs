@@ -32,7 +32,8 @@ public abstract class World : IDisposable
         Assert.Equal("Game", Host.ActiveSceneName);
     }
 
-    /// <summary>Starts the game, then hands MiniGamesManager these steps the way the stove does.</summary>
+    /// <summary>Starts the game, then hands MiniGamesManager these steps the way the stove does; a name such as
+    /// "Tomato,Orange" gives the step several ingredients.</summary>
     protected void PlaySteps(params (ActionType action, string name, int count)[] steps)
     {
         StartGame();
@@ -40,7 +41,7 @@ public abstract class World : IDisposable
         holder.AddComponent<CurrentIngredientToCook>().SetCurrentIngredient(steps.Select(s => new CookingStep
         {
             action = s.action,
-            cookingIng = new System.Collections.Generic.List<CookingIngredient> { new CookingIngredient { name = s.name, count = s.count, fileIndex = 2 } }
+            cookingIng = s.name.Split(',').Select(n => new CookingIngredient { name = n, count = s.count, fileIndex = 2 }).ToList()
         }).ToList());
         UnityEngine.Object.DontDestroyOnLoad(holder);
         UnityEngine.SceneManagement.SceneManager.LoadScene("MiniGames");
