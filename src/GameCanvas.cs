@@ -74,8 +74,9 @@ public class GameCanvas : MonoBehaviour
             pausePanel.SetActive(pause);
             gamePanel.SetActive(!pause);
             // Only pausing hides the recipe panel; unpausing does not show it again, so it stays
-            // closed.
+            // closed until the recipe button opens it.
             recipePanel.SetActive(!pause);
+            receipeIsActive = false;
         }
         else
         {
@@ -114,7 +115,7 @@ public class GameCanvas : MonoBehaviour
 
     public void Yes()
     {
-        // Acts only on every other call, because the flag toggles and is never reset.
+        // The flags are reset once the confirm panel is closed, so every call acts.
         isYes = !isYes;
         if(isYes)
         {
@@ -122,17 +123,21 @@ public class GameCanvas : MonoBehaviour
             validatePanel.SetActive(!isYes);
             gamePanel.SetActive(!isYes);
             Debug.Log("YES");
+            isYes = false;
+            isValidate = false;
         }
     }
 
     public void No()
     {
-        // Same toggle as Yes: only odd calls return from the confirm panel to the pause panel.
+        // Same as Yes: back on the pause panel, the next Menu press asks again.
         isNo = !isNo;
         if(isNo)
         {
             validatePanel.SetActive(!isNo);
             pausePanel.SetActive(isNo);
+            isNo = false;
+            isValidate = false;
         }
     }
 

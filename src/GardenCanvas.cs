@@ -42,8 +42,8 @@ public class GardenCanvas : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Runs every frame, so raycasts are re-enabled or disabled continuously depending on the
-        // flag.
+        // Runs every frame: with the panel open raycasts stay off; with it closed, raycasts that a
+        // UI touch turned off come back at the next release.
         if (grainesIsActive == true)
         {
             grainesPanel.SetActive(true);
@@ -52,7 +52,8 @@ public class GardenCanvas : MonoBehaviour
         else if(grainesIsActive == false)
         {
             grainesPanel.SetActive(false);
-            GameManager.Instance.EnableRaycastAtRelease();
+            if (!GameManager.Instance.IsWorldRaycast())
+                GameManager.Instance.EnableRaycastAtRelease();
         }
     }
 

@@ -50,7 +50,7 @@ public class Interactive : MonoBehaviour { // Classe d'interaction mère
 
     public void PlayerExitTrigger() {
         if (isSelected) {
-            isSelected = true;
+            isSelected = false;
             onPlayerExitTrigger?.Invoke();
         }
     }

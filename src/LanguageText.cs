@@ -25,6 +25,11 @@ public class LanguageText : MonoBehaviour
         Stats.OnLanguageChange += UpdateText;
     }
 
+    private void OnDestroy()
+    {
+        Stats.OnLanguageChange -= UpdateText;
+    }
+
     private void UpdateText()
     {
         switch (Stats.GetCurrentLanguage())

@@ -176,6 +176,11 @@ public class OldTransfertMenu : MonoBehaviour, IPointerDownHandler, IPointerUpHa
 
     void OnDisable()
     {
+        // An item still held goes back to the slot it came from.
+        if (!placeholder.Equals(DataBank.EmptyIngredient))
+        {
+            formerSlot.SetItem(placeholder);
+        }
         Destroy(placeholderSprite);
         // Resets the time scale when the menu closes, so the game resumes even if it was paused
         // while the menu was open.
@@ -215,13 +220,13 @@ public class OldTransfertMenu : MonoBehaviour, IPointerDownHandler, IPointerUpHa
 
     public void ScrollDownLeft()
     {
-        // With capacity 9 and width 3 the right side is 9/3 + 9%3 = 3, so lines 0 and 1 pass (3
-        // and 6 fail, 3 <= 3 passes) only while (line+1)*3 <= 3.
-        if ((currentLineLeft + 1) * gridWidth <= (stockInventory.GetCapacity() / gridWidth) + (stockInventory.GetCapacity() % gridWidth))
+        // Scrolls while the grid does not yet show the last slot; with capacity 9, width 3 and 6
+        // slots shown, line 1 shows slots 3 to 8 and is the last.
+        if ((currentLineLeft * gridWidth) + maxGridSize < stockInventory.GetCapacity())
         {
             currentLineLeft++;
 
-            if ((currentLineLeft * gridWidth) == (stockInventory.GetCapacity() / gridWidth) + (stockInventory.GetCapacity() % gridWidth))
+            if ((currentLineLeft * gridWidth) + maxGridSize >= stockInventory.GetCapacity())
             {
                 botLeftBtn.interactable = false;
             }
@@ -248,11 +253,11 @@ public class OldTransfertMenu : MonoBehaviour, IPointerDownHandler, IPointerUpHa
 
     public void ScrollDownRight()
     {
-        if ((currentLineRight + 1) * gridWidth <= (playerInventory.GetCapacity() / gridWidth) + (playerInventory.GetCapacity() % gridWidth))
+        if ((currentLineRight * gridWidth) + maxGridSize < playerInventory.GetCapacity())
         {
             currentLineRight++;
 
-            if ((currentLineRight * gridWidth) == (playerInventory.GetCapacity() / gridWidth) + (playerInventory.GetCapacity() % gridWidth))
+            if ((currentLineRight * gridWidth) + maxGridSize >= playerInventory.GetCapacity())
             {
                 botRightBtn.interactable = false;
             }
@@ -439,10 +444,11 @@ public class OldTransfertMenu : MonoBehaviour, IPointerDownHandler, IPointerUpHa
                     || !formerInfo.inventory.GetIsRestricted()
                     || info.inventory[info.index].Equals(DataBank.EmptyIngredient))
                 {
-                    // Moves within one inventory are free. Otherwise the net cost is checked:
+                    // Moves within one inventory or with a stock that is no shop are free. Otherwise
+                    // the net cost is checked:
                     // buying a 5 item while swapping back a 2 item costs 3, and selling a 5 item
                     // for an empty slot is -5, which always passes.
-                    if(formerInfo.inventory == info.inventory ||
+                    if(formerInfo.inventory == info.inventory || !stockInventory.GetIsShop() ||
                         wallet.CanBuy((formerInfo.inventory == stockInventory) ?
                             placeholder.price - info.inventory[info.index].price :
                             info.inventory[info.index].price - placeholder.price))

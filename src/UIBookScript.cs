@@ -67,9 +67,8 @@ public class UIBookScript  : MonoBehaviour
                                    "Etape4\n Laisser reposer, couvert d'un torchon propre, avant de servir (1/2 heure - 1 heure), A L'EXTERIEUR !!! surtout pas au frigo !\n" + 
                                    "Etape5\n Servir avec un bon pain pour pouvoir saucer !!";
 
-        // Step 2 has no trailing newline, so step 3 follows on the same line.
         recipes[1].stepsStrings = "Etape 1:\n Portez à ébullition l'eau et le sucre. Ajoutez tous les autres ingrédients et laissez frémir à tout petits bouillons pendant dix minutes.\n" +
-                                   "Etape 2:\n Pendant ce temps, pelez et découpez les fruits à votre goût." + 
+                                   "Etape 2:\n Pendant ce temps, pelez et découpez les fruits à votre goût.\n" + 
                                    "Etape 3:\n Quand les dix minutes sont passées, laissez tiédir le sirop et versez-le sur les fruits.\n" +
                                    "Etape 4:\n Mettez le tout au frais pendant une bonne heure, servez frais mais pas trop.";
 

@@ -37,6 +37,11 @@ public class GardenTests : World
     {
         StartGame();
         EnterGarden();
+        Commands.Tap(Find("Ground"));
+        var touchEnd = typeof(InputManager).GetField("onTouchEnd", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        int handlers = ((System.Delegate)touchEnd.GetValue(InputManager.Instance)).GetInvocationList().Length;
+        Host.RunSeconds(1);
+        Assert.Equal(handlers, ((System.Delegate)touchEnd.GetValue(InputManager.Instance)).GetInvocationList().Length);
         Visit(1);
         Assert.True(Active("SeedPanel"));
         Assert.Equal("Plant", Plot(1).GetCurrentState());

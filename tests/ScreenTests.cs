@@ -27,6 +27,10 @@ public class ScreenTests : World
         Assert.True(Active("ValidatePanel"));
         Host.Click(Find("MenuNo"));
         Assert.True(Active("PausePanel"));
+        Host.Click(Find("MenuButton"));
+        Assert.True(Active("ValidatePanel"));
+        Host.Click(Find("MenuNo"));
+        Assert.True(Active("PausePanel"));
         Host.Click(Find("ResumeButton"));
         Assert.Equal(1, Time.timeScale);
         Assert.True(GameManager.Instance.IsWorldRaycast());
@@ -164,6 +168,11 @@ public class ScreenTests : World
         Host.Click(Find("ItemSlot0"));
         Assert.Equal("Tomate", Text("ItemName"));
         Assert.Equal("Inventaire", Text("InventoryLabel"));
+        var label = Get<Text>("InventoryLabel");
+        Host.Click(Find("GardenButton"));
+        Host.RunFrames(2);
+        Stats.SetLanguages(Languages.English);
+        Assert.Equal("Inventaire", label.text);
     }
 
     [Fact]

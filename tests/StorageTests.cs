@@ -61,6 +61,9 @@ public class StorageTests : World
         Move("PlayerGrid", 1, "StockGrid", 2);
         Assert.Equal("steak", Sprite("StockGrid", 2));
         Assert.Equal("steak", Get<OldInventory>("Fridge")[1].name);
+        Move("StockGrid", 2, "PlayerGrid", 1);
+        Assert.Equal("steak", Sprite("PlayerGrid", 1));
+        Assert.Equal(3, Wallet().GetMoney());
     }
 
     [Fact]
@@ -109,6 +112,23 @@ public class StorageTests : World
         Assert.Equal(6, Find("StockGrid").transform.childCount);
         Assert.Equal(0, Slot("PlayerGrid", 1).GetComponent<OldItemSlot>().GetInfo().index);
         Assert.True(Get<Button>("DownRight").interactable);
+
+        Host.Click(Find("Close"));
+        foreach (var inventory in new[] { Get<OldInventory>("Shop"), Get<OldInventory>("Player") })
+        {
+            Host.SetField(inventory, "capacity", 12);
+            Host.SetField(inventory, "ingredients", Enumerable.Repeat(DataBank.EmptyIngredient, 12).ToArray());
+        }
+        Commands.Tap(Find("Shop"));
+        Host.RunSeconds(6);
+        for (int i = 0; i < 2; i++)
+        {
+            Host.Click(Find("DownLeft"));
+            Host.Click(Find("DownRight"));
+        }
+        Assert.Equal(6, Slot("StockGrid", 1).GetComponent<OldItemSlot>().GetInfo().index);
+        Assert.Equal(6, Slot("PlayerGrid", 1).GetComponent<OldItemSlot>().GetInfo().index);
+        Assert.False(Get<Button>("DownLeft").interactable || Get<Button>("DownRight").interactable);
     }
 
     [Fact]
