@@ -39,9 +39,10 @@ public class GardenTests : World
         EnterGarden();
         Commands.Tap(Find("Ground"));
         var touchEnd = typeof(InputManager).GetField("onTouchEnd", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-        int handlers = ((System.Delegate)touchEnd.GetValue(InputManager.Instance)).GetInvocationList().Length;
+        int Handlers() => ((System.Delegate)touchEnd.GetValue(InputManager.Instance)).GetInvocationList().Length;
+        int handlers = Handlers();
         Host.RunSeconds(1);
-        Assert.Equal(handlers, ((System.Delegate)touchEnd.GetValue(InputManager.Instance)).GetInvocationList().Length);
+        Assert.Equal(handlers, Handlers());
         Visit(1);
         Assert.True(Active("SeedPanel"));
         Assert.Equal("Plant", Plot(1).GetCurrentState());

@@ -94,8 +94,7 @@ public class MiniGameTests : World
         Assert.True(pot.rotation.y <= -0.5f);
         Host.RunSeconds(0.2f);
         Assert.True(Active("DrainWin"));
-        Host.RunSeconds(4.2f);
-        Host.RunSeconds(3);
+        Host.RunSeconds(7.2f);
         Assert.False(Active("DrainWin"));
         for (int i = 0; i < 5; i++) { Commands.Drag(pot.gameObject, 0, -300); Host.RunSeconds(1); }
         Host.RunSeconds(0.2f);
