@@ -99,8 +99,6 @@ public class FilletFishManager : MonoBehaviour
     }
     void FinishToCut() //Final Events when the ingredients is finich
     {
-        // Position is read before the fish are destroyed; it is not used afterwards.
-        Vector3 position = currentIngredient[0].transform.position;
         Destroy(currentDotted);
         for(int i = 0; i < currentIngredient.Count; i++) Destroy(currentIngredient[i]);
         currentIngredient.Clear();

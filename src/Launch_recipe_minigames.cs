@@ -19,7 +19,6 @@ public class Launch_recipe_minigames : Interactive // Classe mère d'Interaction
         base.Start();
 
         //les éléments HUD pour l'interface utilisateur
-        Panel_reference panel = FindObjectOfType<Panel_reference>();
         // Needs Panel_reference.singleton to be set already; its Awake runs before any Start.
         Panel_recipe = Panel_reference.singleton.GetPanel();
         Text_recipe = Panel_reference.singleton.GetText();

@@ -77,7 +77,6 @@ public class PeelManager : MonoBehaviour
         // second later.
         Vector3 direction = new Vector3(Random.Range(-5, 5), 0, Random.Range(-5, 5));
         float timertoDelete = 0f;
-        Material mat = obj.GetComponent<Renderer>().material;
         obj.GetComponent<Rigidbody>().AddForce(direction, ForceMode.Impulse);
         while (timertoDelete < 0.5f)
         {

@@ -84,7 +84,6 @@ public class SeparatEggManager : MonoBehaviour
     #region Methods
     void FinishToCut()
     {
-        Vector3 pos = currentIngredient[0].transform.position;
         Destroy(currentDotted);
         Destroy(currentIngredient[0]);
         Destroy(currentIngredient[1]);
