@@ -70,9 +70,8 @@ public class BreakEgg : MonoBehaviour
     {
         if (nbIngredients > 0)
         {
-            var TruePos = InputManager.Instance.Hit.point;
             // Floats the egg one unit above whatever the world ray last hit.
-            CurrentIngredient.transform.position=new Vector3(TruePos.x,TruePos.y,TruePos.z) + Vector3.up;
+            CurrentIngredient.transform.position=InputManager.Instance.Hit.point + Vector3.up;
         }
     }
 

@@ -65,7 +65,7 @@ public class CutManager : MonoBehaviour
         currentDotted.transform.localScale=new Vector3(currentDotted.transform.localScale.x, currentDotted.transform.localScale.y,3);
         currentDotted.GetComponent<MeshRenderer>().enabled = false;
         CutDottedPanel.SetActive(true);
-        CutDottedPanel.transform.position = GameManager.Instance.MainCamera.WorldToScreenPoint(new Vector3(posToCut[0].x, posToCut[0].y, posToCut[0].z));
+        CutDottedPanel.transform.position = GameManager.Instance.MainCamera.WorldToScreenPoint(posToCut[0]);
         // Vertical needs no rotation; other modes rotate the guide to match the swipe line.
         if (sliceMode[0] == SlideDirection.Horizontal)
         {

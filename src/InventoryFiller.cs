@@ -9,12 +9,12 @@ public class InventoryFiller : MonoBehaviour
         // After the first call fills index 4, the next calls fall back to the first empty cell.
         for(int i = 0; i < 3; i++)
         {
-            playerInventory.AddIngredient((DataBank.Instance.GetIngredient("tomato")), 4);
+            playerInventory.AddIngredient(DataBank.Instance.GetIngredient("tomato"), 4);
             Debug.Log(playerInventory.FirstEmpty());
         }
         for (int i = 0; i < 2; i++)
         {
-            playerInventory.AddIngredient((DataBank.Instance.GetIngredient("PilouPilou")), playerInventory.FirstEmpty());
+            playerInventory.AddIngredient(DataBank.Instance.GetIngredient("PilouPilou"), playerInventory.FirstEmpty());
             Debug.Log(playerInventory.FirstEmpty());
         }
         // Empties index 2 after the fills above.

@@ -72,7 +72,7 @@ public class PanManager : MonoBehaviour
                     CurrentCooked.Add(Instantiate(Steak_prefab, pan.transform.position + Vector3.up / 5, Quaternion.identity));
                     break;
                 case "Oignon":
-                    for (int i = item.count, j = 0; j < i; j++)
+                    for (int j = 0; j < item.count; j++)
                     {
                         // The small per-piece height step stacks pieces so they do not spawn
                         // inside each other.
@@ -81,7 +81,7 @@ public class PanManager : MonoBehaviour
                     }
                     break;
                 case "Carrots_rondelles":
-                    for (int i = item.count, j = 0; j < i; j++)
+                    for (int j = 0; j < item.count; j++)
                     {
                         CurrentCooked.Add(Instantiate(CarrotCut_prefab, pan.transform.position + new Vector3(Random.Range(-1, 1f), 0.2f + j * 0.01f, Random.Range(-1, 1f)), Quaternion.identity));
                         CurrentCooked[CurrentCooked.Count - 1].transform.localScale = Vector3.one / 4;
