@@ -55,7 +55,7 @@ public class GameManager : MonoBehaviour
         return allowRaycast;
     }    
 
-    private void OnLoadingScene(Scene arg0, LoadSceneMode arg1)
+    private void OnLoadingScene(Scene scene, LoadSceneMode mode)
     {
         mainCamera = Camera.main;
         player = GameObject.FindGameObjectWithTag("Player");

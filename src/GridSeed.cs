@@ -20,7 +20,7 @@ public class GridSeed : MonoBehaviour
     /// <summary>
     /// objet temporaire permet de mettre en image un ingrédient
     /// </summary>
-    private GameObject newTmp;
+    private GameObject seedButton;
     /// <summary>
     /// Prefab de "seedButton". 
     /// </summary>
@@ -36,13 +36,13 @@ public class GridSeed : MonoBehaviour
     {
         ingredients = DataBank.Instance.ingredientBank;
 
-        GridTest();
+        FillGrid();
     }
 
     /// <summary>
     /// Permet de changer le sprite du bouton.
     /// </summary>
-    private void GridTest()
+    private void FillGrid()
     {
         for (int x = 0; x < ingredients.Count; x++)
         {
@@ -50,10 +50,10 @@ public class GridSeed : MonoBehaviour
             if (ingredients[x].isCrop)
             {
                 // Only ingredients flagged isCrop get a button.
-                newTmp = Instantiate(prefab, transform);
-                newTmp.GetComponent<Image>().sprite = DataBank.Instance.GetIngredientSprite(ingredients[x]);
-                newTmp.AddComponent<Button>();
-                newTmp.GetComponent<Button>().onClick.AddListener(SelectionSeed);
+                seedButton = Instantiate(prefab, transform);
+                seedButton.GetComponent<Image>().sprite = DataBank.Instance.GetIngredientSprite(ingredients[x]);
+                seedButton.AddComponent<Button>();
+                seedButton.GetComponent<Button>().onClick.AddListener(SelectionSeed);
             }
         }
     }

@@ -64,16 +64,16 @@ public class Launch_recipe_minigames : Interactive // Classe mère d'Interaction
         // change to MiniGames.
         GameObject Ingredient_to_copy = new GameObject();
 
-        CurrentIngredientToCook new_tmp = Ingredient_to_copy.AddComponent<CurrentIngredientToCook>();
+        CurrentIngredientToCook ingredientToCook = Ingredient_to_copy.AddComponent<CurrentIngredientToCook>();
 
 
         HidePanel();
 
         // Copied into a new list so the minigame does not change the DataBank recipe's own step
         // list.
-        List<CookingStep> tmp = new List<CookingStep>();
-        tmp.AddRange(DataBank.Instance.GetRecipe("Carottes_Vichy").steps);
-        new_tmp.SetCurrentIngredient(tmp);
+        List<CookingStep> steps = new List<CookingStep>();
+        steps.AddRange(DataBank.Instance.GetRecipe("Carottes_Vichy").steps);
+        ingredientToCook.SetCurrentIngredient(steps);
         DontDestroyOnLoad(Ingredient_to_copy);
         SceneManager.LoadScene("MiniGames");
     }

@@ -170,11 +170,11 @@ public class MiniGamesManager : MonoBehaviour
         LoadGame.allowSceneActivation = false;
 
         //retrive the action to do
-        CurrentIngredientToCook tmp = FindObjectOfType<CurrentIngredientToCook>();
+        CurrentIngredientToCook ingredientToCook = FindObjectOfType<CurrentIngredientToCook>();
         // Copies the steps, then destroys the source object so it is not carried into the next
         // scene.
-        ingredients.AddRange(tmp.GetCurrentIngredient());
-        Destroy(tmp.gameObject);
+        ingredients.AddRange(ingredientToCook.GetCurrentIngredient());
+        Destroy(ingredientToCook.gameObject);
 
         StartCoroutine(SwitchMinigames());
     }

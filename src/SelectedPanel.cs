@@ -24,14 +24,14 @@ public class SelectedPanel : MonoBehaviour
     /// </summary>
     public void DisplayIngredientInfo(Ingredient ingredient)
     {
-        Languages lgag = Stats.GetCurrentLanguage();
+        Languages language = Stats.GetCurrentLanguage();
         image.sprite = DataBank.Instance.GetIngredientSprite(ingredient);
         // The Languages enum value indexes displayedNames, so that array's order must match the
         // enum.
-        displayName.text = ingredient.displayedNames[(int)lgag];
+        displayName.text = ingredient.displayedNames[(int)language];
         season.sprite = DataBank.Instance.GetSeasonSprite(ingredient.season);
 
-        switch(lgag)
+        switch(language)
         {
             case Languages.French:
                 price.text = "Prix : " + ingredient.price.ToString();
@@ -59,7 +59,7 @@ public class SelectedPanel : MonoBehaviour
 
             default:
                 // Any unhandled language leaves price, storage and crop texts unchanged.
-                Debug.LogError("Unknow language : " + lgag);
+                Debug.LogError("Unknow language : " + language);
                 break;
         }
     }
