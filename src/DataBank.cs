@@ -204,8 +204,8 @@ public class DataBank : MonoBehaviour
     {
         Ingredient result = ingredientBank.Find(x => x.name == name);
 
-        // Ingredient appears to be a struct, since Find gives a default value with a null name
-        // when nothing matches.
+        // Ingredient is a struct, so Find gives a default value with a null name when nothing
+        // matches.
         if (result.name == null)
         {
             Debug.LogError("Unknow name : " + name + ", return default empty ingredient");

@@ -30,8 +30,8 @@ public class GardenCanvas : MonoBehaviour
         // Assumes at least six entries in ingredientsSprite.
         for (int i = 0; i < 6; i++)
         {
-            // Only slot 0 gets the tomato sprite and the click listener; line 354 then sets every
-            // slot, including 0, to the empty garden sprite.
+            // Every slot gets the empty garden sprite; slot 0 gets the tomato sprite again on each
+            // later pass, so it ends with the tomato and one click listener per pass.
             ingredientsSprite[0].GetComponent<Image>().sprite = DataBank.Instance.GetIngredientSprite("tomato");
             ingredientsSprite[i].AddComponent<Button>();
             ingredientsSprite[i].GetComponent<Image>().sprite = DataBank.Instance.GetEmptySprite(EmptyType.Garden);

@@ -27,8 +27,8 @@ public static class Stats
         {
             date.day = 1;
             date.season = (Season)((int)date.season + 1);
-            // Past the enum value 4 it wraps back to Spring.
-            if ((int)date.season > 4)
+            // Past Winter it wraps back to Spring.
+            if (date.season > Season.Winter)
             {
                 date.season = Season.Spring;
             }
