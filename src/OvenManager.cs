@@ -41,9 +41,8 @@ public class OvenManager : MonoBehaviour
 
     private void OnEnable()
     {
-        CookingIngredient ingredient;
         // Only the first ingredient of the step is baked.
-        ingredient = Script_MiniGames.GetIngredient()[0];
+        CookingIngredient ingredient = Script_MiniGames.GetIngredient()[0];
         color_jauge = capacityBurn.GetComponent<Renderer>().material;
 
         // Cooking delay starts at a quarter, and time is scaled by timeToValidate, so it takes
